@@ -1,0 +1,67 @@
+using UnityEngine;
+
+[System.Serializable]
+public class KeyScript : MonoBehaviour
+{
+	public GameObject keyShield;
+
+	private object startTime;
+
+	public virtual void OnTriggerEnter ( Collider other)
+	{
+		bool playerIsGrounded = true;
+
+		if (((FPSWalker.grounded == playerIsGrounded)) && other.gameObject.tag == "Player")
+		{
+			// The door sound plays only when the saved "sound" setting is 1.
+			if (PlayerPrefs.GetInt("sound") == 1)
+			{
+				other.gameObject.SendMessage("PlayDoorSound", SendMessageOptions.RequireReceiver);
+			}
+
+			Destroy(gameObject);
+
+			// Taking the key also removes keyShield.
+			Destroy(keyShield);
+		}
+	}
+
+	public virtual void OnTriggerStay ( Collider other)
+	{
+		bool playerIsGrounded = true;
+
+		if (other.gameObject.tag == "Player")
+		{
+			startTime = Time.time;
+
+			// Time.time counts seconds since startup, not since entering.
+			if (((float)startTime >= 4f) && (FPSWalker.grounded == playerIsGrounded))
+			{
+				if (PlayerPrefs.GetInt("sound") == 1)
+				{
+					other.gameObject.SendMessage("PlayDoorSound", SendMessageOptions.RequireReceiver);
+				}
+
+				ResetTimer();
+
+				Destroy(gameObject);
+
+				Destroy(keyShield);
+			}
+		}
+	}
+
+	public virtual void OnTriggerExit ( Collider other)
+	{
+		if (other.gameObject.tag == "Player")
+		{
+			ResetTimer();
+		}
+	}
+
+	public virtual void ResetTimer ()
+	{
+		float startTime = 0.0f;
+	}
+
+}

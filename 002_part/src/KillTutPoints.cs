@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class KillTutPoints : MonoBehaviour
+{
+	public virtual void OnTriggerEnter ( Collider other)
+	{
+		bool playerIsGrounded = true;
+
+		if (((FPSWalker.grounded == playerIsGrounded)) && other.gameObject.tag == "Player")
+		{
+			// Grounded entry restores three lives and clears the score, leaving riddles as they
+			// are.
+			FPSWalker.playerLives = 3;
+
+			FPSWalker.playerScore = 0;
+		}
+	}
+
+}
