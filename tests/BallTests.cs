@@ -86,4 +86,49 @@ public class BallTests : Host
 		Seconds(0.2f);
 		AssertNear(new Vector3(5, 2, 0), ball.transform.position);
 	}
+
+	static Rigidbody Rolling(bool grounded, Vector3 velocity)
+	{
+		var player = Player();
+		player.transform.Rotate(0, 90, 0);
+		player.rigidbody.velocity = velocity;
+		FPSWalker.grounded = grounded;
+		Input.SetAxis("Move Ball", 1);
+		Frames(1);
+		return player.rigidbody;
+	}
+
+	[Fact]
+	public void Grounded_ball_rolls_along_its_own_x_and_is_pulled_down()
+	{
+		AssertNear(new Vector3(0, -20 * Engine.frameTime, -6), Rolling(true, Vector3.zero).velocity);
+	}
+
+	[Fact]
+	public void Ball_in_the_air_is_not_steered()
+	{
+		AssertNear(new Vector3(0, -20 * Engine.frameTime, 0), Rolling(false, Vector3.zero).velocity);
+	}
+
+	[Fact]
+	public void Steering_change_is_clamped_on_x_and_z_and_none_on_y()
+	{
+		AssertNear(new Vector3(-5, -3 - 20 * Engine.frameTime, 10), Rolling(true, new Vector3(-15, -3, 20)).velocity);
+	}
+
+	[Fact]
+	public void Last_contact_below_the_centre_grounds_the_ball_and_leaving_ungrounds_it()
+	{
+		var player = Player();
+		player.transform.position = new Vector3(0, 1, 0);
+		ContactPoint below = new ContactPoint(new Vector3(0, 0.5f, 0)), above = new ContactPoint(new Vector3(0, 1.5f, 0));
+		Send(player, "OnCollisionStay", new Collision(null, below));
+		Assert.True(FPSWalker.grounded);
+		Send(player, "OnCollisionStay", new Collision(null, below, above));
+		Assert.False(FPSWalker.grounded);
+		Send(player, "OnCollisionStay", new Collision(null, above, below));
+		Assert.True(FPSWalker.grounded);
+		Send(player, "OnCollisionExit", new Collision(null, below));
+		Assert.False(FPSWalker.grounded);
+	}
 }

@@ -215,4 +215,123 @@ public class PiecesTests : Host
 		Send(reset, "OnTriggerEnter", ColliderOf(player));
 		Assert.Equal((3, 0), (FPSWalker.playerLives, FPSWalker.playerScore));
 	}
+
+	static (GameObject cube, GameObject sphere) Cube()
+	{
+		var cube = new GameObject("Container");
+		cube.AddComponent<CubeControl>();
+		var sphere = new GameObject("Sphere");
+		sphere.transform.position = new Vector3(2, 0, 0);
+		FPSWalker.grounded = true;
+		return (cube, sphere);
+	}
+
+	[Fact]
+	public void Cube_turns_90_degrees_about_z_carrying_the_sphere_and_letting_it_go_upright()
+	{
+		var (cube, sphere) = Cube();
+		Input.PressButton("Rotate Left");
+		Frames(1);
+		AssertNear(new Vector3(0, 1, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+		Assert.Same(cube.transform, sphere.transform.parent);
+		Frames(1);
+		Assert.Null(sphere.transform.parent);
+		AssertNear(new Vector3(0, 2, 0), sphere.transform.position);
+		Assert.Equal(1, Math.Abs(sphere.transform.rotation.w), 4);
+		Seconds(0.3f);
+		Input.PressButton("Rotate Right");
+		Frames(1);
+		AssertNear(new Vector3(1, 0, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+	}
+
+	[Fact]
+	public void Cube_does_not_turn_again_inside_the_reload_time_or_while_paused()
+	{
+		var (cube, _) = Cube();
+		Input.PressButton("Rotate Left");
+		Frames(1);
+		Seconds(0.2f);
+		Input.PressButton("Rotate Left");
+		Frames(1);
+		AssertNear(new Vector3(0, 1, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+		Seconds(0.2f);
+		FPSWalker.pauseMenu = true;
+		Input.PressButton("Rotate Left");
+		Frames(1);
+		AssertNear(new Vector3(0, 1, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+	}
+
+	[Fact]
+	public void Falling_cube_stays_until_touched_falls_a_second_later_and_is_gone_two_after()
+	{
+		var cube = new GameObject("Falling");
+		cube.AddComponent<Rigidbody>();
+		cube.AddComponent<FallinCube_Script>();
+		Seconds(1);
+		Send(cube, "OnTriggerEnter", ColliderOf(Player()));
+		Seconds(0.95f);
+		Assert.Equal(0, cube.transform.position.y);
+		Seconds(0.1f);
+		Assert.True(cube.transform.position.y < 0);
+		Seconds(1.8f);
+		Assert.NotNull(GameObject.Find("Falling"));
+		Seconds(0.2f);
+		Assert.Null(GameObject.Find("Falling"));
+	}
+
+	[Fact]
+	public void Platform_eases_between_its_targets_and_carries_a_body_until_it_leaves()
+	{
+		GameObject a = new GameObject("A"), b = new GameObject("B");
+		b.transform.position = new Vector3(10, 0, 0);
+		var platform = new GameObject("Platform");
+		platform.AddComponent<PlatformMover>(p => { p.targetA = a; p.targetB = b; p.speed = 0.5f; });
+		Seconds(0.5f);
+		AssertNear(new Vector3(5, 0, 0), platform.transform.position);
+		var body = new GameObject("Body");
+		body.transform.position = new Vector3(5, 1, 0);
+		Send(platform, "OnCollisionEnter", new Collision(body.transform));
+		Assert.True(FPSWalker.grounded);
+		Seconds(0.5f);
+		AssertNear(new Vector3(10, 0, 0), platform.transform.position);
+		AssertNear(new Vector3(10, 1, 0), body.transform.position);
+		Send(platform, "OnCollisionExit", new Collision(body.transform));
+		Seconds(0.5f);
+		AssertNear(new Vector3(5, 0, 0), platform.transform.position);
+		AssertNear(new Vector3(10, 1, 0), body.transform.position);
+	}
+
+	[Fact]
+	public void Turning_props_turn_and_keep_their_symbol_and_elevator_axes_up()
+	{
+		var finish = new GameObject("Finish");
+		finish.AddComponent<RotateFinishpoint>();
+		var holder = new GameObject("Holder");
+		var symbol = new GameObject("Symbol");
+		symbol.AddComponent<DontTurnSymbol>();
+		symbol.transform.parent = holder.transform;
+		holder.transform.Rotate(45, 0, 0);
+		var elevator = new GameObject("Elevator");
+		elevator.transform.Rotate(0, 30, 0);
+		elevator.AddComponent<Elevator_Script>();
+		Frames(900);
+		AssertNear(new Vector3(0, 0, -1), finish.transform.TransformDirection(new Vector3(1, 0, 0)), 0.01f);
+		AssertNear(Vector3.up, symbol.transform.forward);
+		AssertNear(Vector3.up, elevator.transform.right);
+	}
+
+	[Fact]
+	public void Editor_icons_are_drawn_at_their_objects()
+	{
+		var gizmos = new[] { typeof(DeathTrigger), typeof(FinishPointGizmo), typeof(SpawnPointGizmo), typeof(PlatformTarget) };
+		for (var i = 0; i < gizmos.Length; i++)
+		{
+			var marker = new GameObject("Marker" + i);
+			marker.transform.position = new Vector3(i, 0, 0);
+			Add(marker, gizmos[i]);
+			Send(marker, "OnDrawGizmos");
+		}
+		Assert.Equal(new[] { "Skull And Crossbones Icon.tif", "Gizmo_FinishPoint.tif", "Gizmo_SpawnPoint.tif", "platformIcon.tif" }, Gizmos.icons.ConvertAll(icon => icon.name));
+		Assert.Equal(new[] { 0f, 1f, 2f, 3f }, Gizmos.icons.ConvertAll(icon => icon.position.x));
+	}
 }
