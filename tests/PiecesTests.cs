@@ -174,6 +174,33 @@ public class PiecesTests : Host
 		AssertWon(plane);
 	}
 
+	[Theory]
+	[InlineData(typeof(WintheChapter1_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter2_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter3_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter4_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter5_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter6_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter7_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter8_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter9_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter10_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheChapter15_Script), "Won_ChapterPlane")]
+	[InlineData(typeof(WintheGameScript), "Won_LevelPlane")]
+	public void Goal_is_won_from_inside_by_a_grounded_player_after_four_seconds(Type goalType, string planeName)
+	{
+		var (plane, goal) = Goal(goalType, planeName);
+		var player = Player();
+		FPSWalker.grounded = true;
+		Seconds(3.8f);
+		Send(goal, "OnTriggerStay", ColliderOf(player));
+		Assert.Equal(0, FPSWalker.playerScore);
+		Seconds(0.2f);
+		Send(goal, "OnTriggerStay", ColliderOf(player));
+		Assert.NotEqual(0, FPSWalker.playerScore);
+		AssertWon(plane);
+	}
+
 	[Fact]
 	public void Chapter_goal_keeps_the_saved_score_and_lives_of_a_chapter_already_passed()
 	{
