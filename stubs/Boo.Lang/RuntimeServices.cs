@@ -8,15 +8,7 @@ namespace Boo.Lang.Runtime
 	{
 		public static bool ToBool(object value)
 		{
-			if (value == null)
-			{
-				return false;
-			}
-			if (value is bool b)
-			{
-				return b;
-			}
-			return Convert.ToDouble(value) != 0;
+			return (bool)value;
 		}
 
 		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)

@@ -65,7 +65,7 @@ namespace UnityEngine
 			foreach (var routine in coroutines.ToList())
 			{
 				// A small margin keeps sums of 1/60 from missing their due frame.
-				if (coroutines.Contains(routine) && frame >= routine.frame && time + 1e-6 >= routine.at)
+				if (frame >= routine.frame && time + 1e-6 >= routine.at)
 				{
 					Advance(routine);
 				}

@@ -132,12 +132,6 @@ namespace UnityEngine
 		public AudioSource audio => gameObject.audio;
 		public Renderer renderer => gameObject.renderer;
 
-		public override string name
-		{
-			get => gameObject.name;
-			set => gameObject.name = value;
-		}
-
 		public Component GetComponent(Type type)
 		{
 			return gameObject.GetComponent(type);

@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public enum Space
 	{
-		World,
 		Self
 	}
 
@@ -55,12 +54,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Degrees about the object's own axes, or the world's.
+		/// Degrees about the object's own axes.
 		/// </summary>
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
 		{
-			var turn = Quaternion.Euler(xAngle, yAngle, zAngle);
-			rotation = relativeTo == Space.Self ? rotation * turn : turn * rotation;
+			rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
 
 		public Vector3 TransformDirection(Vector3 direction)
