@@ -189,6 +189,7 @@ public class PiecesTests : Host
 	[InlineData(typeof(WintheGameScript), "Won_LevelPlane")]
 	public void Goal_is_won_from_inside_by_a_grounded_player_after_four_seconds(Type goalType, string planeName)
 	{
+		PlayerPrefs.SetInt("Player SavedChapter0", 17);
 		var (plane, goal) = Goal(goalType, planeName);
 		var player = Player();
 		FPSWalker.grounded = true;
@@ -198,18 +199,31 @@ public class PiecesTests : Host
 		Seconds(0.2f);
 		Send(goal, "OnTriggerStay", ColliderOf(player));
 		Assert.NotEqual(0, FPSWalker.playerScore);
+		Assert.Equal(17, PlayerPrefs.GetInt("Player SavedChapter0"));
 		AssertWon(plane);
 	}
 
-	[Fact]
-	public void Chapter_goal_keeps_the_saved_score_and_lives_of_a_chapter_already_passed()
+	[Theory]
+	[InlineData(typeof(WintheChapter1_Script))]
+	[InlineData(typeof(WintheChapter2_Script))]
+	[InlineData(typeof(WintheChapter3_Script))]
+	[InlineData(typeof(WintheChapter4_Script))]
+	[InlineData(typeof(WintheChapter5_Script))]
+	[InlineData(typeof(WintheChapter6_Script))]
+	[InlineData(typeof(WintheChapter7_Script))]
+	[InlineData(typeof(WintheChapter8_Script))]
+	[InlineData(typeof(WintheChapter9_Script))]
+	[InlineData(typeof(WintheChapter10_Script))]
+	[InlineData(typeof(WintheChapter15_Script))]
+	public void Chapter_goal_keeps_the_saved_chapter_score_and_lives_of_a_later_chapter(Type goalType)
 	{
-		PlayerPrefs.SetInt("Player SavedChapter0", 5);
-		var (plane, goal) = Goal(typeof(WintheChapter3_Script), "Won_ChapterPlane");
+		PlayerPrefs.SetInt("Player SavedChapter0", 17);
+		var (plane, goal) = Goal(goalType, "Won_ChapterPlane");
 		var player = Player();
 		FPSWalker.grounded = true;
 		Send(goal, "OnTriggerEnter", ColliderOf(player));
 		Assert.Equal(5000, FPSWalker.playerScore);
+		Assert.Equal(17, PlayerPrefs.GetInt("Player SavedChapter0"));
 		Assert.False(PlayerPrefs.HasKey("Player Score0"));
 		Assert.False(PlayerPrefs.HasKey("Player Lives0"));
 		AssertWon(plane);

@@ -90,6 +90,20 @@ public class ScreenTests : Host
 		Assert.Equal("CP_In_03", Application.loadedLevelName);
 	}
 
+	[Theory]
+	[InlineData(false, "CP_In_13")]
+	[InlineData(true, "CP_Bonus1_In")]
+	public void Chapter_13_and_the_bonus_chapter_open_their_own_levels(bool bonus, string level)
+	{
+		PlayerPrefs.SetInt("Player SavedChapter0", 14);
+		var menu = ChapterMenu();
+		menu.unlockedTextureChapter13 = new Texture2D(1, 1);
+		menu.unlockedTextureChapterBonus01 = new Texture2D(1, 1);
+		Frames(1);
+		Click(Drawn(bonus ? menu.unlockedTextureChapterBonus01 : menu.unlockedTextureChapter13));
+		Assert.Equal(level, Application.loadedLevelName);
+	}
+
 	[Fact]
 	public void A_locked_chapter_loads_nothing_and_the_menu_buttons_quit_and_go_back()
 	{

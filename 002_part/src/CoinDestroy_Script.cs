@@ -48,7 +48,7 @@ public class CoinDestroy_Script : MonoBehaviour
 
 	public virtual void ResetTimer ()
 	{
-		float startTime = 0.0f;
+		startTime = 0.0f;
 	}
 
 }

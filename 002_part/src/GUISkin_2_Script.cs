@@ -198,7 +198,7 @@ public class GUISkin_2_Script : MonoBehaviour
 
         if (chapterReached >= 13 && GUI.Button(new Rect(1050, 360, 150, 150), new GUIContent(unlockedTextureChapter13, String.Empty)))
         {
-            Application.LoadLevel("CP_Bonus1_In");
+            Application.LoadLevel("CP_In_13");
         }
 
         if (chapterReached <= 13)
@@ -208,7 +208,7 @@ public class GUISkin_2_Script : MonoBehaviour
 
         if (chapterReached >= 14 && GUI.Button(new Rect(1050, 530, 150, 150), new GUIContent(unlockedTextureChapterBonus01, String.Empty)))
         {
-            Application.LoadLevel("CP_In_13");
+            Application.LoadLevel("CP_Bonus1_In");
         }
 
         if (GUI.Button(new Rect(200, 500, 300, 50), "Back to MainMenu"))

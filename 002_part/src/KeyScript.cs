@@ -61,7 +61,7 @@ public class KeyScript : MonoBehaviour
 
 	public virtual void ResetTimer ()
 	{
-		float startTime = 0.0f;
+		startTime = 0.0f;
 	}
 
 }

@@ -13,10 +13,15 @@ public class MusicScript : MonoBehaviour
 	{
 		DontDestroyOnLoad(gameObject);
 
-		// The static flag stops another copy in a reloaded scene from starting a second playlist.
+		// The static flag stops another copy in a reloaded scene from starting a second playlist;
+		// that copy is removed, so copies don't pile up across loads.
 		if (musicIsPlaying == false)
 		{
 			StartCoroutine(Jukebox());
+		}
+		else
+		{
+			Destroy(gameObject);
 		}
 	}
 

@@ -27,13 +27,13 @@ public class WintheChapter10_Script : MonoBehaviour
         var grounded = true;
         if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
         {
-            PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 11);
+            if (chapterReached <= 10) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 11);
             
             // SendMessage is synchronous, so the saved score below already includes anything the
             // receiver adds.
             other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
             if (PlayerPrefs.GetInt("sound") == 1) audio.Play();
-            // Chapter 11 is always stored; score and lives only if chapterReached is 10 or lower.
+            // Chapter 11, score and lives are stored only if chapterReached is 10 or lower.
             if (chapterReached <= 10)
             {
                 PlayerPrefs.SetInt("Player Score" + SaveID_Maneger.currentSaveID, FPSWalker.playerScore);
@@ -58,7 +58,7 @@ public class WintheChapter10_Script : MonoBehaviour
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
             {
                 ResetTimer();
-                PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 11);
+                if (chapterReached <= 10) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 11);
                 
                 other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
                 if (PlayerPrefs.GetInt("sound") == 1) audio.Play();
@@ -86,7 +86,7 @@ public class WintheChapter10_Script : MonoBehaviour
 
     public virtual void ResetTimer()
     {
-        float startTime = 0;
+        startTime = 0;
     }
 
     public virtual void Main()

@@ -20,8 +20,8 @@ public class WintheChapter15_Script : MonoBehaviour
 	public virtual IEnumerator  OnTriggerEnter ( Collider other  ){
 				bool onTheGround = true;
 		if(FPSWalker.grounded == onTheGround && other.gameObject.tag == "Player"){
-			// The value 16 is written as the saved chapter once this chapter is won.
-			PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 16);
+			// The value 16 is written as the saved chapter once this chapter is won, unless a later one is saved.
+			if(chapterReached <= 15) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 16);
 			other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 			if(PlayerPrefs.GetInt("sound") == 1){
 			audio.Play();
@@ -51,7 +51,7 @@ public class WintheChapter15_Script : MonoBehaviour
 			// clock reads 4 s or more.
 			if(startTime >= 4 && FPSWalker.grounded == onTheGround ){
 				ResetTimer();
-				PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 16);
+				if(chapterReached <= 15) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 16);
 				other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 				if(PlayerPrefs.GetInt("sound") == 1){
 				audio.Play();

@@ -28,7 +28,7 @@ public class WintheChapter1_Script : MonoBehaviour
 		{
 			// Unlocks chapter 2 for this save slot. Keys carry the slot ID, so each slot keeps its
 			// own progress.
-			PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 2);
+			if (chapterReached <= 1) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 2);
 			other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 			
 			if (PlayerPrefs.GetInt("sound") == 1)
@@ -68,7 +68,7 @@ public class WintheChapter1_Script : MonoBehaviour
 				Debug.Log ("LVLFIn");
 				ResetTimer ();
 				
-				PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 2);
+				if (chapterReached <= 1) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 2);
 				other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 			 	if (PlayerPrefs.GetInt("sound") == 1)
@@ -102,7 +102,7 @@ public class WintheChapter1_Script : MonoBehaviour
 	
 	public void ResetTimer ()
 	{
-		float startTime = 0;
+		startTime = 0;
 	}
 	
 	public void Main ()

@@ -28,7 +28,7 @@ public class WintheChapter2_Script : MonoBehaviour
 		{
 			// Unlocks chapter 3 for this save slot. Keys carry the slot ID, so each slot keeps its
 			// own progress.
-			PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 3);
+			if (chapterReached <= 2) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 3);
 			other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 		 	if (PlayerPrefs.GetInt("sound") == 1)
@@ -67,7 +67,7 @@ public class WintheChapter2_Script : MonoBehaviour
 			{
 				ResetTimer ();
 				
-				PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 3);
+				if (chapterReached <= 2) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 3);
 				other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 			 	if (PlayerPrefs.GetInt("sound") == 1)
@@ -101,7 +101,7 @@ public class WintheChapter2_Script : MonoBehaviour
 	
 	public void ResetTimer ()
 	{
-		float startTime = 0;
+		startTime = 0;
 	}
 	
 	public void Main ()

@@ -30,7 +30,7 @@ public class WintheChapter3_Script : MonoBehaviour
         if (FPSWalker.grounded == verdadeiro && other.gameObject.tag == "Player")
         {
             // Keys include the save ID, so slot 2 writes "Player SavedChapter2".
-            PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 4);
+            if (chapterReached <= 3) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 4);
             other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
             // A missing "sound" key reads as 0, so sound stays off until it is set to 1.
             if (PlayerPrefs.GetInt("sound") == 1)
@@ -66,7 +66,7 @@ public class WintheChapter3_Script : MonoBehaviour
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == verdadeiro)
             {
                 ResetTimer();
-                PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 4);
+                if (chapterReached <= 3) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 4);
                 other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
                 if (PlayerPrefs.GetInt("sound") == 1)
                 {

@@ -30,7 +30,7 @@ public class WintheChapter4_Script : MonoBehaviour
         if (FPSWalker.grounded == verdadeiro && other.gameObject.tag == "Player")
         {
             // With save ID 1, this writes the key "Player SavedChapter1" with the value 5.
-            PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 5);
+            if (chapterReached <= 4) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 5);
             // DontRequireReceiver stops Unity from raising an error when no component handles this
             // message.
             other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
@@ -67,7 +67,7 @@ public class WintheChapter4_Script : MonoBehaviour
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == verdadeiro)
             {
                 ResetTimer();
-                PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 5);
+                if (chapterReached <= 4) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 5);
                 other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
                 if (PlayerPrefs.GetInt("sound") == 1)
                 {

@@ -25,7 +25,7 @@ public class WintheChapter5_Script : MonoBehaviour
 		{
 			// Unlocks chapter 6 for this save slot. Keys carry the slot ID, so each slot keeps its
 			// own progress.
-			PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 6);
+			if (chapterReached <= 5) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 6);
 			other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 		 	// GetInt returns 0 for a missing key, so sound stays off unless "sound" was saved as
@@ -66,7 +66,7 @@ public class WintheChapter5_Script : MonoBehaviour
 			{
 				ResetTimer ();
 				
-				PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 6);
+				if (chapterReached <= 5) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 6);
 				other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 			 	if (PlayerPrefs.GetInt("sound") == 1)
@@ -100,7 +100,7 @@ public class WintheChapter5_Script : MonoBehaviour
 	
 	public void ResetTimer ()
 	{
-		float startTime = 0;
+		startTime = 0;
 	}
 	
 	public void Main ()

@@ -25,7 +25,7 @@ public class WintheChapter6_Script : MonoBehaviour
 		{
 			// Unlocks chapter 7 for this save slot. Keys carry the slot ID, so each slot keeps its
 			// own progress.
-			PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 7);
+			if (chapterReached <= 6) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 7);
 			other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 		 	if (PlayerPrefs.GetInt("sound") == 1)
@@ -66,7 +66,7 @@ public class WintheChapter6_Script : MonoBehaviour
 			{
 				ResetTimer ();
 				
-				PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 7);
+				if (chapterReached <= 6) PlayerPrefs.SetInt ("Player SavedChapter" + SaveID_Maneger.currentSaveID, 7);
 				other.gameObject.SendMessage ("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
 
 			 	if (PlayerPrefs.GetInt("sound") == 1)
@@ -100,7 +100,7 @@ public class WintheChapter6_Script : MonoBehaviour
 	
 	public void ResetTimer ()
 	{
-		float startTime = 0;
+		startTime = 0;
 	}
 	
 	public void Main ()

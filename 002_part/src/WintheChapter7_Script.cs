@@ -22,7 +22,7 @@ public class WintheChapter7_Script : MonoBehaviour
         var grounded = true;
         if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
         {
-            PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 8);
+            if (chapterReached <= 7) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 8);
             
             // SendMessage runs the receiver immediately, so any score it adds is already in
             // FPSWalker.playerScore when it is saved below.
@@ -56,7 +56,7 @@ public class WintheChapter7_Script : MonoBehaviour
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
             {
                 ResetTimer();
-                PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 8);
+                if (chapterReached <= 7) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 8);
                 
                 other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
                 if (PlayerPrefs.GetInt("sound") == 1) audio.Play();
@@ -84,7 +84,7 @@ public class WintheChapter7_Script : MonoBehaviour
 
     public virtual void ResetTimer()
     {
-        float startTime = 0;
+        startTime = 0;
     }
 
     public virtual void Main()

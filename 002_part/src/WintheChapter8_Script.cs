@@ -24,7 +24,7 @@ public class WintheChapter8_Script : MonoBehaviour
         var grounded = true;
         if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
         {
-            PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 9);
+            if (chapterReached <= 8) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 9);
             
             // The message is sent before the score is read and before the player is destroyed, so
             // a bonus added by the receiver is saved.
@@ -58,7 +58,7 @@ public class WintheChapter8_Script : MonoBehaviour
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
             {
                 ResetTimer();
-                PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 9);
+                if (chapterReached <= 8) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 9);
                 
                 other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
                 if (PlayerPrefs.GetInt("sound") == 1) audio.Play();
@@ -86,7 +86,7 @@ public class WintheChapter8_Script : MonoBehaviour
 
     public virtual void ResetTimer()
     {
-        float startTime = 0;
+        startTime = 0;
     }
 
     public virtual void Main()

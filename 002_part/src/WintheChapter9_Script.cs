@@ -24,8 +24,8 @@ public class WintheChapter9_Script : MonoBehaviour
         // entering collider.
         if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
         {
-            // Saves chapter 10 for the current slot even when chapterReached is already higher.
-            PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 10);
+            // Saves chapter 10 for the current slot unless chapterReached is already higher.
+            if (chapterReached <= 9) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 10);
             
             other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
             if (PlayerPrefs.GetInt("sound") == 1) audio.Play();
@@ -57,7 +57,7 @@ public class WintheChapter9_Script : MonoBehaviour
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
             {
                 ResetTimer();
-                PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 10);
+                if (chapterReached <= 9) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 10);
                 
                 other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
                 if (PlayerPrefs.GetInt("sound") == 1) audio.Play();
@@ -85,7 +85,7 @@ public class WintheChapter9_Script : MonoBehaviour
 
     public virtual void ResetTimer()
     {
-        float startTime = 0;
+        startTime = 0;
     }
 
     public virtual void Main()
