@@ -7,10 +7,8 @@ public class CoinDestroy_Script : MonoBehaviour
 
 	public virtual void OnTriggerEnter ( Collider other)
 	{
-		bool playerIsGrounded = true;
-
 		// A grounded player collects on entry; otherwise OnTriggerStay collects once grounded.
-		if (((FPSWalker.grounded == playerIsGrounded)) && other.gameObject.tag == "Player")
+		if (FPSWalker.grounded && other.gameObject.tag == "Player")
 		{
 			Destroy(gameObject);
 			// Destroy waits until frame end, so this message still reaches the player.
@@ -20,14 +18,12 @@ public class CoinDestroy_Script : MonoBehaviour
 
 	public virtual void OnTriggerStay ( Collider other)
 	{
-		bool playerIsGrounded = true;
-
 		if (other.gameObject.tag == "Player")
 		{
 			startTime = Time.time;
 
 			// Time.time counts seconds since startup, not since entering.
-			if (((float)startTime >= 4f) && (FPSWalker.grounded == playerIsGrounded))
+			if ((float)startTime >= 4f && FPSWalker.grounded)
 			{
 				ResetTimer();
 

@@ -7,8 +7,7 @@ public class CubeControl : MonoBehaviour
 	public float reloadTime = 0.3f;
 	private float nextTurnTime ;
 	public virtual void  Update (){
-		bool onTheGround = true;
-		if(FPSWalker.grounded == onTheGround && !FPSWalker.pauseMenu){
+		if(FPSWalker.grounded && !FPSWalker.pauseMenu){
 			// Turns are rate-limited by reloadTime. With 0.3, a turn at t=5.0 blocks further turns
 			// until after t=5.3.
 			if(Input.GetButtonDown("Rotate Left") && !(Time.time <= nextTurnTime)){

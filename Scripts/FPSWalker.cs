@@ -57,8 +57,7 @@ public class FPSWalker : MonoBehaviour
 	}
 
 	public virtual void  FixedUpdate (){
-		bool onTheGround = true;
-		if(grounded == onTheGround){
+		if(grounded){
 			// Only local x input is used, and only while grounded, so the ball cannot be steered
 			// in the air.
 			var  targetVelocity = new Vector3( Input.GetAxis("Move Ball"), 0, 0 );
@@ -93,7 +92,6 @@ public class FPSWalker : MonoBehaviour
 	}
 	
 	public virtual void  OnGUI (){
-		bool onTheGround = true;
 		GUI.skin = menuSkin;
 		GUI.Label(new Rect(0, Screen.height -98, 300, 100), controlTexture01);
 
@@ -116,7 +114,7 @@ public class FPSWalker : MonoBehaviour
 		// Scales the menu around the origin as if the screen were 1050 px high. At 525 px
 		// everything is drawn at half size. The HUD above is drawn before this and stays unscaled.
 		GUIUtility.ScaleAroundPivot(Vector2.one * Screen.height / 1050, Vector2.zero);
-		if(pauseMenu == onTheGround){
+		if(pauseMenu){
 			GUI.Label(new Rect (25, 20, 704, 440), new GUIContent("", menulogo));
 			/* Game Menu */
 			if (GUI.Button(new Rect(200 , 380,300, 50), "Resume Game") || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Return)) {
@@ -127,7 +125,7 @@ public class FPSWalker : MonoBehaviour
 			}
 		    
 			showWindowInstructions = GUI.Toggle(new Rect(200, 440, 300, 50), showWindowInstructions, new GUIContent("Instructions", "Click To Display Instructions"), "button");
-			if(showWindowInstructions == onTheGround){
+			if(showWindowInstructions){
 				GUI.Window (0, new Rect (725, 170, 470, 600), ShowGameInstructionsWindow, "Instructions");
 				GUI.Box(new Rect(725, 170 ,470,600), "");
 				GUI.Box(new Rect(725, 170 ,470,600), "");
@@ -137,7 +135,7 @@ public class FPSWalker : MonoBehaviour
 					showWindowInstructions = false;
 				}
 			}
-			if(pauseMenu == onTheGround && GUI.Button(new Rect(200 , 500,300, 50), "Exit Game")) {
+			if(pauseMenu && GUI.Button(new Rect(200 , 500,300, 50), "Exit Game")) {
 			showWindowInstructions = false;
 			pauseMenu = false;
 				Time.timeScale = 1.0f;

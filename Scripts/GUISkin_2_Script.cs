@@ -55,7 +55,6 @@ public class GUISkin_2_Script : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool true_ = true;
         // This label is drawn before the skin and scaling are set, so it uses screen pixels:
         // Screen.height - 30 keeps it at the bottom edge at any resolution.
         GUI.Label(new Rect(0, Screen.height - 30, 1024, 50), "Copyright 2011-2012 Jane Doe, Rotieer - The Game, www.game-studio.example");
@@ -70,7 +69,7 @@ public class GUISkin_2_Script : MonoBehaviour
         GUI.Box(new Rect(200, 380, 300, 110), "\n \n" + PlayerPrefs.GetString("Player Name" + SaveID_Maneger.currentSaveID, "No Name Set"));
         // Chapter 1 needs only the flag, not chapterReached, so it is open even with no saved
         // progress.
-        if (unlockedChapter1 == true_ && GUI.Button(new Rect(535, 360, 150, 150), new GUIContent(unlockedTextureChapter1, String.Empty)))
+        if (unlockedChapter1 && GUI.Button(new Rect(535, 360, 150, 150), new GUIContent(unlockedTextureChapter1, String.Empty)))
         {
             Application.LoadLevel("CP_In_01");
         }

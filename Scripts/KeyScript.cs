@@ -9,9 +9,7 @@ public class KeyScript : MonoBehaviour
 
 	public virtual void OnTriggerEnter ( Collider other)
 	{
-		bool playerIsGrounded = true;
-
-		if (((FPSWalker.grounded == playerIsGrounded)) && other.gameObject.tag == "Player")
+		if (FPSWalker.grounded && other.gameObject.tag == "Player")
 		{
 			// The door sound plays only when the saved "sound" setting is 1.
 			if (PlayerPrefs.GetInt("sound") == 1)
@@ -28,14 +26,12 @@ public class KeyScript : MonoBehaviour
 
 	public virtual void OnTriggerStay ( Collider other)
 	{
-		bool playerIsGrounded = true;
-
 		if (other.gameObject.tag == "Player")
 		{
 			startTime = Time.time;
 
 			// Time.time counts seconds since startup, not since entering.
-			if (((float)startTime >= 4f) && (FPSWalker.grounded == playerIsGrounded))
+			if ((float)startTime >= 4f && FPSWalker.grounded)
 			{
 				if (PlayerPrefs.GetInt("sound") == 1)
 				{

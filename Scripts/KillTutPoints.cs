@@ -5,9 +5,7 @@ public class KillTutPoints : MonoBehaviour
 {
 	public virtual void OnTriggerEnter ( Collider other)
 	{
-		bool playerIsGrounded = true;
-
-		if (((FPSWalker.grounded == playerIsGrounded)) && other.gameObject.tag == "Player")
+		if (FPSWalker.grounded && other.gameObject.tag == "Player")
 		{
 			// Grounded entry restores three lives and clears the score, leaving riddles as they
 			// are.

@@ -34,14 +34,13 @@ public class Tut_Script : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool tutTrigger = true;
 		GUI.skin = menuSkin;
 		
 		// The layout is built for a 1050-pixel-tall screen and scaled to the real height; at 525
 		// pixels everything draws at half size.
 		GUIUtility.ScaleAroundPivot((new Vector2(1, 1) * Screen.height) / 1050, Vector2.zero);
 		
-		if (tutWindow == tutTrigger)
+		if (tutWindow)
 		{
 			Screen.showCursor = true;
 			// A near-zero time scale freezes play while the window shows, and it is reapplied on

@@ -24,8 +24,7 @@ public class WintheChapter10_Script : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
     {
-        var grounded = true;
-        if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
+        if (FPSWalker.grounded && other.gameObject.tag == "Player")
         {
             if (chapterReached <= 10) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 11);
             
@@ -49,13 +48,12 @@ public class WintheChapter10_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerStay(Collider other)
     {
-        var grounded = true;
         if (other.gameObject.tag == "Player")
         {
             startTime = Time.time;
             // Passes once Time.time, measured from game start, reaches 4 and the player is
             // grounded.
-            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
+            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
             {
                 ResetTimer();
                 if (chapterReached <= 10) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 11);

@@ -18,8 +18,7 @@ public class WintheChapter15_Script : MonoBehaviour
 	/// keys suffixed with the current save slot id, so each slot keeps its own values.
 	/// </summary>
 	public virtual IEnumerator  OnTriggerEnter ( Collider other  ){
-				bool onTheGround = true;
-		if(FPSWalker.grounded == onTheGround && other.gameObject.tag == "Player"){
+		if(FPSWalker.grounded && other.gameObject.tag == "Player"){
 			// The value 16 is written as the saved chapter once this chapter is won, unless a later one is saved.
 			if(chapterReached <= 15) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 16);
 			other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);
@@ -44,12 +43,11 @@ public class WintheChapter15_Script : MonoBehaviour
 	}
 
 	public virtual IEnumerator  OnTriggerStay ( Collider other  ){
-		bool onTheGround = true;
 		if(other.gameObject.tag == "Player"){
 			startTime = Time.time;
 			// startTime is set to Time.time just above, so this test passes whenever the game
 			// clock reads 4 s or more.
-			if(startTime >= 4 && FPSWalker.grounded == onTheGround ){
+			if(startTime >= 4 && FPSWalker.grounded){
 				ResetTimer();
 				if(chapterReached <= 15) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 16);
 				other.gameObject.SendMessage("AddChapterUnlockScore", SendMessageOptions.DontRequireReceiver);

@@ -22,9 +22,7 @@ public class WintheChapter2_Script : MonoBehaviour
 	/// </summary>
 	public IEnumerator OnTriggerEnter (Collider other)
 	{
-		bool trueBool = true;
-		
-		if (FPSWalker.grounded == trueBool && other.gameObject.tag == "Player")	
+		if (FPSWalker.grounded && other.gameObject.tag == "Player")	
 		{
 			// Unlocks chapter 3 for this save slot. Keys carry the slot ID, so each slot keeps its
 			// own progress.
@@ -55,15 +53,13 @@ public class WintheChapter2_Script : MonoBehaviour
 	
 	public IEnumerator OnTriggerStay (Collider other)
 	{
-		bool trueBool = true;
-		
 		if (other.gameObject.tag == "Player")
 		{
 			startTime = Time.time;
 			
 			// Catches a player who entered in the air and landed later, because OnTriggerEnter
 			// fires once per entry.
-			if ((float)startTime >= 4 && FPSWalker.grounded == trueBool)
+			if ((float)startTime >= 4 && FPSWalker.grounded)
 			{
 				ResetTimer ();
 				

@@ -26,8 +26,7 @@ public class WintheChapter3_Script : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
-        bool verdadeiro = true;
-        if (FPSWalker.grounded == verdadeiro && other.gameObject.tag == "Player")
+        if (FPSWalker.grounded && other.gameObject.tag == "Player")
         {
             // Keys include the save ID, so slot 2 writes "Player SavedChapter2".
             if (chapterReached <= 3) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 4);
@@ -57,13 +56,12 @@ public class WintheChapter3_Script : MonoBehaviour
 
     public virtual IEnumerator OnTriggerStay(Collider other)
     {
-        bool verdadeiro = true;
         if (other.gameObject.tag == "Player")
         {
             startTime = Time.time;
             // startTime holds a boxed float, so the Boo runtime performs the comparison. A
             // Time.time of 3.5 gives false and 4.0 gives true.
-            if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == verdadeiro)
+            if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
             {
                 ResetTimer();
                 if (chapterReached <= 3) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 4);

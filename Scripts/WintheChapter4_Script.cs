@@ -26,8 +26,7 @@ public class WintheChapter4_Script : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
-        bool verdadeiro = true;
-        if (FPSWalker.grounded == verdadeiro && other.gameObject.tag == "Player")
+        if (FPSWalker.grounded && other.gameObject.tag == "Player")
         {
             // With save ID 1, this writes the key "Player SavedChapter1" with the value 5.
             if (chapterReached <= 4) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 5);
@@ -58,13 +57,12 @@ public class WintheChapter4_Script : MonoBehaviour
 
     public virtual IEnumerator OnTriggerStay(Collider other)
     {
-        bool verdadeiro = true;
         if (other.gameObject.tag == "Player")
         {
             startTime = Time.time;
             // The boxed startTime is compared through the Boo runtime, so the branch opens once
             // Time.time reaches 4.
-            if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == verdadeiro)
+            if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
             {
                 ResetTimer();
                 if (chapterReached <= 4) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 5);

@@ -19,9 +19,7 @@ public class WintheChapter5_Script : MonoBehaviour
 	
 	public IEnumerator OnTriggerEnter (Collider other)
 	{
-		bool trueBool = true;
-		
-		if (FPSWalker.grounded == trueBool && other.gameObject.tag == "Player")	
+		if (FPSWalker.grounded && other.gameObject.tag == "Player")	
 		{
 			// Unlocks chapter 6 for this save slot. Keys carry the slot ID, so each slot keeps its
 			// own progress.
@@ -56,13 +54,11 @@ public class WintheChapter5_Script : MonoBehaviour
 	
 	public IEnumerator OnTriggerStay (Collider other)
 	{
-		bool trueBool = true;
-		
 		if (other.gameObject.tag == "Player")
 		{
 			startTime = Time.time;
 			
-			if ((float)startTime >= 4 && FPSWalker.grounded == trueBool)
+			if ((float)startTime >= 4 && FPSWalker.grounded)
 			{
 				ResetTimer ();
 				

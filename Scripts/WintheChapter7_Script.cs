@@ -19,8 +19,7 @@ public class WintheChapter7_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
     {
-        var grounded = true;
-        if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
+        if (FPSWalker.grounded && other.gameObject.tag == "Player")
         {
             if (chapterReached <= 7) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 8);
             
@@ -47,13 +46,12 @@ public class WintheChapter7_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerStay(Collider other)
     {
-        var grounded = true;
         if (other.gameObject.tag == "Player")
         {
             startTime = Time.time;
             // Time.time is seconds since the game started; the boxed value is compared with 4
             // through the Boo runtime.
-            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
+            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
             {
                 ResetTimer();
                 if (chapterReached <= 7) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 8);

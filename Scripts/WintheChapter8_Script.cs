@@ -21,8 +21,7 @@ public class WintheChapter8_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
     {
-        var grounded = true;
-        if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
+        if (FPSWalker.grounded && other.gameObject.tag == "Player")
         {
             if (chapterReached <= 8) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 9);
             
@@ -49,13 +48,12 @@ public class WintheChapter8_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerStay(Collider other)
     {
-        var grounded = true;
         if (other.gameObject.tag == "Player")
         {
             startTime = Time.time;
             // Time.time counts from game start, so this holds whenever the game has run at least 4
             // seconds.
-            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
+            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
             {
                 ResetTimer();
                 if (chapterReached <= 8) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 9);

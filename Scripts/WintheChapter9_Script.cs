@@ -19,10 +19,9 @@ public class WintheChapter9_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
     {
-        var grounded = true;
         // FPSWalker.grounded is a static flag, so the check reads it rather than anything on the
         // entering collider.
-        if (FPSWalker.grounded == grounded && other.gameObject.tag == "Player")
+        if (FPSWalker.grounded && other.gameObject.tag == "Player")
         {
             // Saves chapter 10 for the current slot unless chapterReached is already higher.
             if (chapterReached <= 9) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 10);
@@ -48,13 +47,12 @@ public class WintheChapter9_Script : MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerStay(Collider other)
     {
-        var grounded = true;
         if (other.gameObject.tag == "Player")
         {
             startTime = Time.time;
             // The Boo runtime compares the boxed Time.time with 4; Time.time counts seconds since
             // the game started.
-            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded == grounded)
+            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
             {
                 ResetTimer();
                 if (chapterReached <= 9) PlayerPrefs.SetInt("Player SavedChapter" + SaveID_Maneger.currentSaveID, 10);

@@ -34,10 +34,9 @@ public class WintheGameScript : MonoBehaviour
 	
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		bool grd = true;
 		// A win counts only while the player is grounded, so passing through the trigger in the
 		// air does not finish the level.
-		if ((FPSWalker.grounded == grd) && (other.gameObject.tag == "Player"))
+		if (FPSWalker.grounded && other.gameObject.tag == "Player")
 		{
 			FPSWalker.inTutLevel = false;
 			
@@ -64,13 +63,12 @@ public class WintheGameScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerStay(Collider other)
 	{
-		bool grd = true;
 		if (other.gameObject.tag == "Player")
 		{
 			// Time.time counts from game start, so after 4 seconds of play any grounded frame in
 			// the trigger passes the check.
 			startTime = Time.time;
-			if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f))) && (FPSWalker.grounded == grd))
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", startTime, 4f)) && FPSWalker.grounded)
 			{
 				ResetTimer();
 				UnityEngine.Object.Destroy(other.gameObject);

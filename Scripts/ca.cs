@@ -21,12 +21,11 @@ public class ca : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool true_ = true;
         GUI.skin = menuSkin;
         GUI.Box(new Rect(10, 10, 120, 90), "DebugGUI");
         // The button is evaluated first, so it is always drawn. A click reloads the scene only
         // while FPSWalker.grounded is true.
-        if (GUI.Button(new Rect(20, 40, 100, 20), "Restart") && FPSWalker.grounded == true_)
+        if (GUI.Button(new Rect(20, 40, 100, 20), "Restart") && FPSWalker.grounded)
         {
             Application.LoadLevel(Application.loadedLevel);
         }
