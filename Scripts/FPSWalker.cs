@@ -5,8 +5,8 @@ using UnityEngine;
 [System.Serializable]
 public class FPSWalker : MonoBehaviour
 {
-	public int speed = (int)6.0f;
-	public int gravity = (int)20.0f;
+	public int speed = 6;
+	public int gravity = 20;
 	public float  maxVelocityChange = 10.0f ;
 	/// <summary>
 	/// These statics are shared by every instance and survive level loads, so score and lives carry

@@ -9,8 +9,6 @@ public class Spawn_Script : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		CharacterController thisComponent = (CharacterController)(GetComponent(typeof(CharacterController)));
-
 		StartCoroutine (Spawn());
 	}
 

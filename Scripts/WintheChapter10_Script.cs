@@ -41,7 +41,7 @@ public class WintheChapter10_Script : MonoBehaviour
             Destroy(other.gameObject);
             wonChapter.transform.rotation = Quaternion.identity;
             wonChapter.renderer.enabled = true;
-            yield return (object) new WaitForSeconds(2);
+            yield return new WaitForSeconds(2);
             Application.LoadLevel(levelToLoad);
         }
     }
@@ -68,7 +68,7 @@ public class WintheChapter10_Script : MonoBehaviour
                 Destroy(other.gameObject);
                 wonChapter.transform.rotation = Quaternion.identity;
                 wonChapter.renderer.enabled = true;
-                yield return (object) new WaitForSeconds(2);
+                yield return new WaitForSeconds(2);
                 Application.LoadLevel(levelToLoad);
             }
         }

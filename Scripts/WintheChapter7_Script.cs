@@ -39,7 +39,7 @@ public class WintheChapter7_Script : MonoBehaviour
             Destroy(other.gameObject);
             wonChapter.transform.rotation = Quaternion.identity;
             wonChapter.renderer.enabled = true;
-            yield return (object) new WaitForSeconds(2);
+            yield return new WaitForSeconds(2);
             Application.LoadLevel(levelToLoad);
         }
     }
@@ -66,7 +66,7 @@ public class WintheChapter7_Script : MonoBehaviour
                 Destroy(other.gameObject);
                 wonChapter.transform.rotation = Quaternion.identity;
                 wonChapter.renderer.enabled = true;
-                yield return (object) new WaitForSeconds(2);
+                yield return new WaitForSeconds(2);
                 Application.LoadLevel(levelToLoad);
             }
         }

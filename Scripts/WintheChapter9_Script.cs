@@ -40,7 +40,7 @@ public class WintheChapter9_Script : MonoBehaviour
             wonChapter.renderer.enabled = true;
             // The wait and LoadLevel continue after the player is destroyed because this coroutine
             // runs on the trigger.
-            yield return (object) new WaitForSeconds(2);
+            yield return new WaitForSeconds(2);
             Application.LoadLevel(levelToLoad);
         }
     }
@@ -67,7 +67,7 @@ public class WintheChapter9_Script : MonoBehaviour
                 Destroy(other.gameObject);
                 wonChapter.transform.rotation = Quaternion.identity;
                 wonChapter.renderer.enabled = true;
-                yield return (object) new WaitForSeconds(2);
+                yield return new WaitForSeconds(2);
                 Application.LoadLevel(levelToLoad);
             }
         }

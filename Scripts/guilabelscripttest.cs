@@ -9,21 +9,20 @@ public class guilabelscripttest : MonoBehaviour
 
     public bool textureTwoHover;
 
-    public Rect mL = new Rect((float)200, (float)420, (float)200, (float)50);
+    public Rect mL = new Rect(200, 420, 200, 50);
 
     public virtual void OnGUI()
     {
         // Scales the GUI matrix so layout is authored for a 1050-pixel-high screen; at 525 pixels
         // high every rect is drawn at half size.
-        GUIUtility.ScaleAroundPivot(new Vector2((float)1, (float)1) * (float)Screen.height / (float)1050, Vector2.zero);
-        var c = Event.current;
-        if (!textureTwoHover) GUI.Label(new Rect((float)200, (float)420, (float)200, (float)50), new GUIContent(string.Empty, hovertest1));
+        GUIUtility.ScaleAroundPivot(new Vector2(1, 1) * Screen.height / 1050, Vector2.zero);
+        if (!textureTwoHover) GUI.Label(new Rect(200, 420, 200, 50), new GUIContent(string.Empty, hovertest1));
         // The hit test runs after scaling, so mL is in the same 1050-high units as the drawn
         // labels.
-        if (mL.Contains(c.mousePosition))
+        if (mL.Contains(Event.current.mousePosition))
         {
             textureTwoHover = true;
-            GUI.Label(new Rect((float)160, (float)415, (float)400, (float)100), new GUIContent(string.Empty, hovertest2));
+            GUI.Label(new Rect(160, 415, 400, 100), new GUIContent(string.Empty, hovertest2));
             // Clicking anywhere inside mL while hovering opens GUIScene1.
             if (Input.GetMouseButtonDown(0)) Application.LoadLevel("GUIScene1");
         }

@@ -121,10 +121,6 @@ namespace UnityEngine
 	{
 	}
 
-	public class CharacterController : Collider
-	{
-	}
-
 	public class Collision
 	{
 		public Transform transform;
