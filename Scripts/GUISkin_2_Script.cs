@@ -61,7 +61,7 @@ public class GUISkin_2_Script : MonoBehaviour
         GUI.skin = menuSkin;
         // The layout is built for a 1050 px tall screen and scaled uniformly from the top-left.
         // For example, at 525 px height every rect is drawn at half size.
-        GUIUtility.ScaleAroundPivot(new Vector2(1, 1) * Screen.height / 1050, Vector2.zero);
+        GUIUtility.ScaleAroundPivot(Vector2.one * Screen.height / 1050, Vector2.zero);
         GUI.Label(new Rect(25, 20, 704, 440), new GUIContent(String.Empty, menulogo));
         // The name key is suffixed with the save slot, e.g. slot 2 reads "Player Name2". If
         // nothing is stored for that slot, "No Name Set" is shown. The leading line breaks push

@@ -38,7 +38,7 @@ public class Tut_Script : MonoBehaviour
 		
 		// The layout is built for a 1050-pixel-tall screen and scaled to the real height; at 525
 		// pixels everything draws at half size.
-		GUIUtility.ScaleAroundPivot((new Vector2(1, 1) * Screen.height) / 1050, Vector2.zero);
+		GUIUtility.ScaleAroundPivot(Vector2.one * Screen.height / 1050, Vector2.zero);
 		
 		if (tutWindow)
 		{

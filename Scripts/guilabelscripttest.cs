@@ -15,7 +15,7 @@ public class guilabelscripttest : MonoBehaviour
     {
         // Scales the GUI matrix so layout is authored for a 1050-pixel-high screen; at 525 pixels
         // high every rect is drawn at half size.
-        GUIUtility.ScaleAroundPivot(new Vector2(1, 1) * Screen.height / 1050, Vector2.zero);
+        GUIUtility.ScaleAroundPivot(Vector2.one * Screen.height / 1050, Vector2.zero);
         if (!textureTwoHover) GUI.Label(new Rect(200, 420, 200, 50), new GUIContent(string.Empty, hovertest1));
         // The hit test runs after scaling, so mL is in the same 1050-high units as the drawn
         // labels.

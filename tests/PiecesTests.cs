@@ -273,7 +273,7 @@ public class PiecesTests : Host
 		var (cube, sphere) = Cube();
 		Input.PressButton("Rotate Left");
 		Frames(1);
-		AssertNear(new Vector3(0, 1, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+		AssertNear(Vector3.up, cube.transform.TransformDirection(new Vector3(1, 0, 0)));
 		Assert.Same(cube.transform, sphere.transform.parent);
 		Frames(1);
 		Assert.Null(sphere.transform.parent);
@@ -294,12 +294,12 @@ public class PiecesTests : Host
 		Seconds(0.2f);
 		Input.PressButton("Rotate Left");
 		Frames(1);
-		AssertNear(new Vector3(0, 1, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+		AssertNear(Vector3.up, cube.transform.TransformDirection(new Vector3(1, 0, 0)));
 		Seconds(0.2f);
 		FPSWalker.pauseMenu = true;
 		Input.PressButton("Rotate Left");
 		Frames(1);
-		AssertNear(new Vector3(0, 1, 0), cube.transform.TransformDirection(new Vector3(1, 0, 0)));
+		AssertNear(Vector3.up, cube.transform.TransformDirection(new Vector3(1, 0, 0)));
 	}
 
 	[Fact]

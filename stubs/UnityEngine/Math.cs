@@ -68,7 +68,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			return AngleAxis(y, new Vector3(0, 1, 0)) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
+			return AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
 		}
 
 		internal static Quaternion AngleAxis(float degrees, Vector3 axis)
@@ -93,7 +93,7 @@ namespace UnityEngine
 				var axis = Vector3.Cross(from, new Vector3(1, 0, 0));
 				if (Vector3.Dot(axis, axis) < 1e-6f)
 				{
-					axis = Vector3.Cross(from, new Vector3(0, 1, 0));
+					axis = Vector3.Cross(from, Vector3.up);
 				}
 				return AngleAxis(180, axis);
 			}
