@@ -50,31 +50,21 @@ public class start_Script : MonoBehaviour
         {
             // A saved windowMode of 0 means fullscreen; any other value means windowed.
             Screen.SetResolution(PlayerPrefs.GetInt("width"), PlayerPrefs.GetInt("height"), PlayerPrefs.GetInt("windowMode") == 0);
-            PlayerPrefs.GetInt("windowMode");
             // Quality 0 maps to Fastest, 1 to Good, and any other value to Fantastic.
             if (PlayerPrefs.GetInt("quality") == 0)
             {
                 QualitySettings.currentLevel = QualityLevel.Fastest;
                 Screen.SetResolution(PlayerPrefs.GetInt("width"), PlayerPrefs.GetInt("height"), PlayerPrefs.GetInt("windowMode") == 0);
-                PlayerPrefs.GetInt("windowMode");
-                PlayerPrefs.GetInt("sound");
-                PlayerPrefs.GetInt("music");
             }
             else if (PlayerPrefs.GetInt("quality") == 1)
             {
                 QualitySettings.currentLevel = QualityLevel.Good;
                 Screen.SetResolution(PlayerPrefs.GetInt("width"), PlayerPrefs.GetInt("height"), PlayerPrefs.GetInt("windowMode") == 0);
-                PlayerPrefs.GetInt("windowMode");
-                PlayerPrefs.GetInt("sound");
-                PlayerPrefs.GetInt("music");
             }
             else
             {
                 QualitySettings.currentLevel = QualityLevel.Fantastic;
                 Screen.SetResolution(PlayerPrefs.GetInt("width"), PlayerPrefs.GetInt("height"), PlayerPrefs.GetInt("windowMode") == 0);
-                PlayerPrefs.GetInt("windowMode");
-                PlayerPrefs.GetInt("sound");
-                PlayerPrefs.GetInt("music");
             }
         }
         Application.LoadLevel("SplashScene_Gamebrand");
