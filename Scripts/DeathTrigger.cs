@@ -14,13 +14,13 @@ public class DeathTrigger:MonoBehaviour
             other.gameObject.SendMessage("OnDeath", SendMessageOptions.DontRequireReceiver);
             // The absolute path matches only a root-level object named Container; if none exists,
             // Find returns null and the next line throws.
-            GameObject gm = GameObject.Find("/Container");
-            gm.gameObject.SendMessage("RotateCube", SendMessageOptions.DontRequireReceiver);
+            GameObject container = GameObject.Find("/Container");
+            container.gameObject.SendMessage("RotateCube", SendMessageOptions.DontRequireReceiver);
         }
     }
 
     public virtual  void OnDrawGizmos()
     {
-        Gizmos.DrawIcon((transform.position), ("Skull And Crossbones Icon.tif"));
+        Gizmos.DrawIcon(transform.position, "Skull And Crossbones Icon.tif");
     }
 }

@@ -6,6 +6,6 @@ public class FinishPointGizmo:MonoBehaviour
     public virtual  void OnDrawGizmos()
     {
         // Editor-only icon marking the finish spot; the file is looked up in the Gizmos folder.
-        Gizmos.DrawIcon((transform.position), ("Gizmo_FinishPoint.tif"));
+        Gizmos.DrawIcon(transform.position, "Gizmo_FinishPoint.tif");
     }
 }
