@@ -131,11 +131,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public AudioSource audio => gameObject.audio;
 		public Renderer renderer => gameObject.renderer;
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
 	}
 
 	public class MonoBehaviour : Component
